@@ -75,7 +75,7 @@ public class MenuControl : MonoBehaviour {
 	
 	public void onTouchButton (string buttonName)
 	{
-		// While settings are open, only SaveButton is handled.
+		// While settings are open, only SaveButton, PositiveButton and NegativeButton are handled.
 		if(!settingEnabled)
 		{
 			if(buttonName == "PlayButton"){
@@ -95,6 +95,12 @@ public class MenuControl : MonoBehaviour {
 		{
 			if(buttonName == "SaveButton"){
 				onTouchSave();
+			}
+			else if(buttonName == "PositiveButton"){
+				onTouchPositive();
+			}
+			else if(buttonName == "NegativeButton"){
+				onTouchNegative();
 			}
 		}
 		
@@ -156,7 +162,7 @@ public class MenuControl : MonoBehaviour {
 			checkBoxAuto.texture = checkBox[1];
 		}
 		
-		if(setting == "Steer"){
+		if(dbHelper.getControl() == "Steer"){
 			checkBoxSteer.texture = checkBox[1];
 			checkBoxAccel.texture = checkBox[0];
 		}
