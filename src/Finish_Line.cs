@@ -137,9 +137,15 @@ public class Finish_Line : MonoBehaviour {
 	}
 
 	private void diableAllPartical(){
+		foreach (ParticleSystem partical in GetComponentsInChildren<ParticleSystem>()) {
+			partical.enableEmission = false;
+		}
 	}
 
 	private void enableAllPartical(){
+		foreach (ParticleSystem partical in GetComponentsInChildren<ParticleSystem>()) {
+			partical.enableEmission = true;
+		}
 	}
 
 	/// <summary>

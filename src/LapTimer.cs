@@ -13,4 +13,39 @@ public class LapTimer : MonoBehaviour {
 	public static bool isAdShow;
 	public static int currentPos;
 	public static int prePos;
+
+	private bool adRequested;
+
+	void Start () {
+		// Statics outlive a scene, so each race starts from zero.
+		totTime = 0;
+		isTimeUp = false;
+		isLevelComp = false;
+		isUAdShow = false;
+		isAdShow = false;
+		currentPos = 0;
+		prePos = 0;
+	}
+
+	void Update () {
+		if (!isTimeUp) {
+			totTime += Time.deltaTime;
+		}
+		else if (!adRequested) {
+			// The race's end asks for one ad of each kind.
+			adRequested = true;
+			isUAdShow = true;
+			isAdShow = true;
+		}
+	}
+
+	/// <summary>
+	/// The track's path points are tagged "Path" and named by their index, "0" to "115".
+	/// </summary>
+	void OnTriggerEnter(Collider other) {
+		if (other.gameObject.tag == "Path") {
+			prePos = currentPos;
+			currentPos = int.Parse(other.gameObject.name);
+		}
+	}
 }
