@@ -9,7 +9,7 @@ using UnityEngine;
 /// </summary>
 public class Program
 {
-	public readonly List<GameObject> scene = new List<GameObject>();
+	private readonly List<GameObject> scene = new List<GameObject>();
 	private readonly HashSet<GameObject> started = new HashSet<GameObject>();
 	private string level;
 	private int frame;
@@ -126,7 +126,7 @@ public class Program
 	}
 
 	/// <summary>Builds the scene anew and runs its first frame.</summary>
-	public void Load(string name)
+	private void Load(string name)
 	{
 		Application.loadedLevelName = level = name;
 		scene.Clear();
