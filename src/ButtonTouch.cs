@@ -62,7 +62,6 @@ public class ButtonTouch : MonoBehaviour {
 			if(Input.GetMouseButtonDown(0) && guiTexture.HitTest(Input.mousePosition))
 			{
 				guiTexture.texture = buttonTex[1];
-				menuController.onTouchButton(name);
 			}
 			if(Input.GetMouseButtonUp(0) && guiTexture.HitTest(Input.mousePosition))
 			{

@@ -18,9 +18,10 @@ public class Set_Check_Point : MonoBehaviour {
 			string[] tokens = data.Split(new Char [] {','});
 			ArrayList arrylist = new ArrayList(tokens);
 			if(data == string.Empty || data == null)						
-				data = gameObject.name;
-			else if(!arrylist.Contains(gameObject.name)) 
-				data = data + ","+ gameObject.name;
+				data = other.gameObject.name;
+			else if(!arrylist.Contains(other.gameObject.name)) 
+				data = data + ","+ other.gameObject.name;
+			PlayerPrefs.SetString(key, data);
 			
 			// Shows the name of the trigger that was entered.
 			guitext.text = other.gameObject.name + " Completed";
