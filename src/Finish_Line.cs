@@ -57,7 +57,7 @@ public class Finish_Line : MonoBehaviour {
 				// only once "1", "2" and "3" are all present, in any order, such as "2,1,3".
 				string temp = PlayerPrefs.GetString(key);
 				string[] r_temp = temp.Split(',');
-				System.Collections.ArrayList arr = new System.Collections.ArrayList(r_temp);
+				ArrayList arr = new ArrayList(r_temp);
 				if(arr.Contains("1") && arr.Contains("2") && arr.Contains("3")) {
 					GUI_Script.playerTime = LapTimer.totTime;
 					LapTimer.isTimeUp = true;
@@ -76,7 +76,7 @@ public class Finish_Line : MonoBehaviour {
 		if (other.gameObject.tag == "CheckPoint" && this.gameObject.name == "Sedan") {
 			string temp = PlayerPrefs.GetString(key);
 			string[] r_temp = temp.Split(',');
-			System.Collections.ArrayList arr = new System.Collections.ArrayList(r_temp);
+			ArrayList arr = new ArrayList(r_temp);
 
 			stopAI();
 
@@ -185,7 +185,7 @@ public class Finish_Line : MonoBehaviour {
 			if(this.gameObject.name == "Sedan") {
 				string temp = PlayerPrefs.GetString(key);
 				string[] r_temp = temp.Split(',');
-				System.Collections.ArrayList arr = new System.Collections.ArrayList(r_temp);
+				ArrayList arr = new ArrayList(r_temp);
 				if(arr.Contains("1") && arr.Contains("2") && arr.Contains("3")) {
 					GUI_Script.playerTime = LapTimer.totTime;
 					LapTimer.isTimeUp = true;
@@ -202,7 +202,7 @@ public class Finish_Line : MonoBehaviour {
 		if (col.gameObject.tag == "CheckPoint" && this.gameObject.name == "Sedan") {
 			string temp = PlayerPrefs.GetString(key);
 			string[] r_temp = temp.Split(',');
-			System.Collections.ArrayList arr = new System.Collections.ArrayList(r_temp);
+			ArrayList arr = new ArrayList(r_temp);
 
 			if(temp == string.Empty || temp == null) {
 				temp = col.gameObject.name;
